@@ -19,6 +19,7 @@ namespace Booter
             }
 
             SoftwareUpdates.Check(false);
+            CheckForShortcut();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Form1());

@@ -289,7 +289,7 @@ namespace Booter.Comms
 
             private void ConnectionChangedEvent(Comms.ConnectionChangedArgs connInfo)
             {
-                
+                OnConnectionStateChanged(connInfo.InterfaceID);
             }
 
             /// <summary>
