@@ -32,7 +32,7 @@ namespace Booter
         private static void CheckForShortcut()
         {
             var blIsNetworked = System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed;
-            var blFirstRun = System.Deployment.Application.ApplicationDeployment.CurrentDeployment.IsFirstRun;
+            var blFirstRun = blIsNetworked && System.Deployment.Application.ApplicationDeployment.CurrentDeployment.IsFirstRun;
             string strCompany, strProgramName, strDesktopIcon, strStartMenuIcon;
             DialogResult dialogResult;
 

@@ -16,7 +16,15 @@ namespace System.Deployment.Application
 
         public static ApplicationDeployment CurrentDeployment
         {
-            get { return Current; }
+            get
+            {
+                if (!IsNetworkDeployed)
+                {
+                    throw new InvalidOperationException("The program is not network-deployed.");
+                }
+
+                return Current;
+            }
         }
 
         public bool IsFirstRun

@@ -40,6 +40,14 @@ namespace Booter.Tests
         }
 
         [Fact]
+        public void ShortcutCheckAtStartPassesWhenNotNetworkDeployed()
+        {
+            typeof(Form1).Assembly.GetType("Booter.Program")
+                .GetMethod("CheckForShortcut", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, null);
+        }
+
+        [Fact]
         public void BootCommandSavedIsTheSetting()
         {
             using (frmBootCommand form = new frmBootCommand())
