@@ -180,15 +180,22 @@ namespace Booter.Comms.Factory
         /// </summary>
         protected override void CloseConnection()
         {
-            // Shutdown throws on an unconnected socket, so it is called only while connected.
-            if (this.ComPort.Connected)
+            // The socket is taken and the field cleared in one step, so a second call made
+            // meanwhile (the receive callback's Disconnect) finds null and returns.
+            // After this, Connected and PortAcitive report false.
+            Socket skt = System.Threading.Interlocked.Exchange(ref this.ComPort, null);
+            if (skt == null)
             {
-                this.ComPort.Shutdown(SocketShutdown.Both);
+                return;
             }
 
-            this.ComPort.Close();
-            // After this, Connected and PortAcitive report false.
-            this.ComPort = null;
+            // Shutdown throws on an unconnected socket, so it is called only while connected.
+            if (skt.Connected)
+            {
+                skt.Shutdown(SocketShutdown.Both);
+            }
+
+            skt.Close();
         }
 
         /// <summary>
