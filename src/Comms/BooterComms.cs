@@ -157,14 +157,16 @@ namespace Booter.Comms
             public void Disconnect(int CallingID,bool blFireDisconnectEvent = true,string Caller = "")
             {
  
-                // Does nothing when not connected. Otherwise the buffers are cleared, the link
-                // fires its own closed event, then ConnectionStateChanged is raised with
-                // CallingID.
+                // Does nothing when not connected. Otherwise the reply timer is stopped and the
+                // buffers are cleared; with blFireDisconnectEvent the link fires its own closed
+                // event, then ConnectionStateChanged is raised with CallingID.
                 if (CommPort.Connected)
                 {
+                    StopDataReceivedTimer();
                     ClearBuffers();
-                    CommPort.Disconnect();
-                    OnConnectionStateChanged(CallingID);
+                    CommPort.Disconnect(blFireDisconnectEvent);
+                    if (blFireDisconnectEvent)
+                        OnConnectionStateChanged(CallingID);
                 }
             }
 
@@ -201,14 +203,19 @@ namespace Booter.Comms
                         }
                         ConnectionInfo conInfo = CommPort.Send(message, intOff, intLength, CallerID);
                         // True only if the link still reports Connected after the send. Not
-                        // connected, or any exception, gives false.
+                        // connected, or any exception, gives false and stops the timer.
+                        if (conInfo.Status != ConnectionStatus.Connected)
+                            StopDataReceivedTimer();
                         return (conInfo.Status == ConnectionStatus.Connected);
                     }
                     else
                     { return false; }
                 }
                 catch
-                { return false; }
+                {
+                    StopDataReceivedTimer();
+                    return false;
+                }
             }
 
             /// <summary>
@@ -234,25 +241,26 @@ namespace Booter.Comms
                 try
                 {
                     SerialPortList = new List<KeyValuePair<string, string>>();
-                    ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity");
-                    foreach (ManagementObject queryObj in searcher.Get())
-                    {
-                        if ((queryObj != null) && (queryObj["Caption"] != null))
+                    using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity"))
+                    using (ManagementObjectCollection queryResults = searcher.Get())
+                        foreach (ManagementObject queryObj in queryResults)
                         {
-                            string strCaption = queryObj["Caption"].ToString();
-                            if (strCaption.Contains("(COM"))
+                            if ((queryObj != null) && (queryObj["Caption"] != null))
                             {
-                                // Example: caption "USB Serial Port (COM3)" gives key "COM3" and
-                                // value "COM3 (USB Serial Port )". LastIndexOf takes the final
-                                // "(COM" if the caption has more than one.
-                                string COM = strCaption.Substring(strCaption.LastIndexOf("(COM")).Replace("(", string.Empty).Replace(")",
-                                    string.Empty);
-                                // Create a string that pairs the port with the description
-                                string strCOMDescription = COM + " (" + strCaption.Substring(0, strCaption.LastIndexOf("(COM")) + ")";
-                                SerialPortList.Add(new KeyValuePair<string, string>(COM, strCOMDescription));
+                                string strCaption = queryObj["Caption"].ToString();
+                                if (strCaption.Contains("(COM"))
+                                {
+                                    // Example: caption "USB Serial Port (COM3)" gives key "COM3" and
+                                    // value "COM3 (USB Serial Port )". LastIndexOf takes the final
+                                    // "(COM" if the caption has more than one.
+                                    string COM = strCaption.Substring(strCaption.LastIndexOf("(COM")).Replace("(", string.Empty).Replace(")",
+                                        string.Empty);
+                                    // Create a string that pairs the port with the description
+                                    string strCOMDescription = COM + " (" + strCaption.Substring(0, strCaption.LastIndexOf("(COM")) + ")";
+                                    SerialPortList.Add(new KeyValuePair<string, string>(COM, strCOMDescription));
+                                }
                             }
                         }
-                    }
                     // Sort the key value pair list by port name
                     if (SerialPortList.Count > 1)
                         SerialPortList.Sort(CompareKey);
@@ -341,7 +349,8 @@ namespace Booter.Comms
 
             /// <summary>
             /// AutoReset is left at its default of true, so the timer is stopped here to keep it
-            /// from firing again every interval. Buffered partial text is not cleared on a timeout.
+            /// from firing again every interval. Buffered partial text is dropped on a timeout, so
+            /// it is not added to the next reply.
             /// </summary>
             void DataReceivedTimer_Elapsed(object sender, ElapsedEventArgs e)
             {
@@ -351,7 +360,10 @@ namespace Booter.Comms
                 }
 
                 if (IgnoreTimeout == false)
-                { NotifyCaller("Timed Out"); }
+                {
+                    ClearBuffers();
+                    NotifyCaller("Timed Out");
+                }
             }
 
             /// <summary>

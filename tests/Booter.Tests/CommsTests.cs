@@ -66,6 +66,20 @@ namespace Booter.Tests
         }
 
         [Fact]
+        public void PartReplyTimesOutAndIsNotAddedToTheNextReply()
+        {
+            using (CardListener card = new CardListener(line => line == "VER\r" ? new[] { "VER 1.2\r" } : new[] { "VE" }))
+            {
+                BooterComms comms = Connect(ConnectorType.Ethernet, "127.0.0.1", card.Port);
+                Send(comms, "PART\r");
+                Assert.Equal("Timed Out", OnlyResponse());
+                Send(comms, "VER\r");
+                Assert.Equal("VER 1.2\r", OnlyResponse());
+                comms.Disconnect(1);
+            }
+        }
+
+        [Fact]
         public void EmptyIpAddressDoesNotConnect()
         {
             Assert.False(new BooterComms(ConnectorType.Ethernet, string.Empty, 10001).Connect());

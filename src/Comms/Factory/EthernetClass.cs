@@ -30,6 +30,11 @@ namespace Booter.Comms.Factory
         private byte[] dataBuffer;
 
         /// <summary>
+        /// 1 once a send has started the first receive; BeginReceive starts each one after it
+        /// </summary>
+        private int ReceiveStarted;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="EthernetClass"/> class.
         /// </summary>
         /// <param name="conArgs">Connection arguments holding the IP address and port number</param>
@@ -77,6 +82,7 @@ namespace Booter.Comms.Factory
                 // Parse accepts only an IP literal, not a host name, and throws FormatException
                 // otherwise. That exception is reported as Failed by the catch below.
                 ipAddress = IPAddress.Parse(this.IpAddress);
+                this.ReceiveStarted = 0;
                 this.ComPort = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 // The connection attempt is bounded to 1200 ms rather than waiting for a blocking
@@ -85,9 +91,11 @@ namespace Booter.Comms.Factory
                 bool isSuccess = asyncResult.AsyncWaitHandle.WaitOne(1200, true);                
                 asyncResult.AsyncWaitHandle.Close();
 
-                // A timeout is reported as Failed, not as Timeout.
+                // A timeout is reported as Failed, not as Timeout. A socket that did not connect is
+                // closed, so it cannot connect later or stay behind for the next Connect.
                 if (!isSuccess)
                 {
+                    this.CloseConnection();
                     return new ConnectionInfo(ConnectionStatus.Failed, this.ConnectionDescription, "Ethernet Failed to connect server.");
                 }
                 else
@@ -100,6 +108,7 @@ namespace Booter.Comms.Factory
                     }
                     else
                     {
+                        this.CloseConnection();
                         return new ConnectionInfo(ConnectionStatus.Disconnected, this.ConnectionDescription, "Socket disconnected " + this.IpAddress + " port " + this.PortNo);
                     }
                 }
@@ -278,8 +287,8 @@ namespace Booter.Comms.Factory
                 if (bytesReceived > 0)
                 {
                     // Only the first bytesReceived bytes of the shared buffer are copied out. No
-                    // new receive is started here. The next one begins after the next send
-                    // completes or when BeginReceive is called.
+                    // new receive is started here. The next one begins when BeginReceive is called,
+                    // so only one receive uses the buffer at a time.
                     dataReceived.CopyData(this.dataBuffer, (uint)bytesReceived);
                     dataReceived.ConnectionObject = skt;
                     this.FireReceivedEvent(dataReceived);
@@ -325,8 +334,12 @@ namespace Booter.Comms.Factory
 
                 if (bytesSent > 0)
                 {
-                    // Each successful send is followed by a wait for the unit's reply.
-                    this.StartReceiving(skt);
+                    // The first successful send starts the wait for the unit's reply. Later ones
+                    // leave it to the receive already pending, which would share the buffer.
+                    if (System.Threading.Interlocked.Exchange(ref this.ReceiveStarted, 1) == 0)
+                    {
+                        this.StartReceiving(skt);
+                    }
                 }
                 else
                 {
