@@ -46,6 +46,11 @@ namespace Booter.Settings
         private bool blTableLoaded;
 
         /// <summary>
+        /// File name the table was loaded or created for
+        /// </summary>
+        private string LoadedFileName;
+
+        /// <summary>
         /// Events
         /// </summary>
         public event LocalSettingsChangedEventHandler LocalSettingsChanged;
@@ -364,21 +369,21 @@ namespace Booter.Settings
         private void LoadSettingsTable()
 
         {
-            // The table is read from disk once per object. Later reads and saves use the in-memory
-            // copy.
-            if (!this.blTableLoaded)
+            // The table is read from disk once per object and instance file. Later reads and saves
+            // of the same instance use the in-memory copy.
+            if (!this.blTableLoaded || this.LoadedFileName != this.FileName)
             {
                 var Path = this.GetSettingsPath(this.FileName);
+                this.LoadedFileName = this.FileName;
 
-                if (System.IO.File.Exists(Path))
+                if (System.IO.File.Exists(Path) && this.LoadDataTable(Path))
                 {
-                    this.LoadDataTable(Path);
                     this.blTableLoaded = true;
                 }
                 else
                 {
-                    // With no file yet, an empty table with the three columns is used. The file is
-                    // created on the first Save.
+                    // With no file yet, or one that cannot be read, an empty table with the three
+                    // columns is used. The file is written anew on the first Save.
                     this.CreateTable();
                 }
             }

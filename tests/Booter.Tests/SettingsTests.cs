@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Booter.Settings;
 using Xunit;
 
@@ -53,6 +55,30 @@ namespace Booter.Tests
             Assert.Equal(saved.ActivateTimeout, loaded.ActivateTimeout);
             // The values are in the file too, where the next run reads them.
             Assert.Equal(9600, new SettingsXML("Booter", Properties.Settings.Default.Company).GetInt(SavedSettings.LocalBaud));
+        }
+
+        [Fact]
+        public void EachInstanceReadsAndSavesItsOwnFile()
+        {
+            SettingsXML settings = new SettingsXML("BooterInstances", Properties.Settings.Default.Company);
+            Assert.True(settings.Save("Unit", 5));
+            // Instance 2 has a file of its own, BooterInstances2.XML, which no one has written.
+            Assert.Equal(0, settings.GetByte("0", "Unit", 2));
+            Assert.True(settings.Save("Other", 1));
+            Assert.Equal(5, new SettingsXML("BooterInstances", Properties.Settings.Default.Company).GetInt("Unit"));
+        }
+
+        [Fact]
+        public void UnreadableFileIsWrittenAnewOnSave()
+        {
+            string strFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                Properties.Settings.Default.Company, "Peeker", "Settings", "BooterUnreadable.XML");
+            Directory.CreateDirectory(Path.GetDirectoryName(strFile));
+            File.WriteAllText(strFile, "<?xml version=\"1.0\"?><NewDataSet><broken");
+            SettingsXML settings = new SettingsXML("BooterUnreadable", Properties.Settings.Default.Company);
+            Assert.Equal(7, settings.GetInt("Unit", 7));
+            Assert.True(settings.Save("Unit", 5));
+            Assert.Equal(5, new SettingsXML("BooterUnreadable", Properties.Settings.Default.Company).GetInt("Unit"));
         }
     }
 }
