@@ -145,7 +145,7 @@ namespace Booter.Comms
         {
             // The closed event fires only when the port was active and fireEvent is true. The
             // result is true either way.
-            if (PortAcitive() == true)
+            if (PortActive() == true)
             {
                 CloseConnection();
                 if (fireEvent == true)
@@ -219,7 +219,7 @@ namespace Booter.Comms
         /// <summary>
         /// Check if port is active
         /// </summary>
-        protected abstract bool PortAcitive();
+        protected abstract bool PortActive();
 
         /// <summary>
         /// Close the connection

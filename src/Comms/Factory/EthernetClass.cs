@@ -191,7 +191,7 @@ namespace Booter.Comms.Factory
         {
             // The socket is taken and the field cleared in one step, so a second call made
             // meanwhile (the receive callback's Disconnect) finds null and returns.
-            // After this, Connected and PortAcitive report false.
+            // After this, Connected and PortActive report false.
             Socket skt = System.Threading.Interlocked.Exchange(ref this.ComPort, null);
             if (skt == null)
             {
@@ -231,7 +231,7 @@ namespace Booter.Comms.Factory
         /// Check whether port is active
         /// </summary>
         /// <returns>True if active</returns>
-        protected override bool PortAcitive()
+        protected override bool PortActive()
         {
             // Active means a socket object exists, not that it is connected.
             if (this.ComPort == null)

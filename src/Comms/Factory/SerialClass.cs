@@ -154,7 +154,7 @@ namespace Booter.Comms.Factory
         /// Check whether port is active
         /// </summary>
         /// <returns>True if active</returns>
-        protected override bool PortAcitive()
+        protected override bool PortActive()
         {
             return this.ComPort != null;
         }
