@@ -47,7 +47,7 @@ namespace Booter
                 {
                     strDesktopIcon = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\" + strProgramName + ".appref-ms";
 
-                    strStartMenuIcon = strStartMenuIcon = Environment.GetFolderPath(Environment.SpecialFolder.Programs) +
+                    strStartMenuIcon = Environment.GetFolderPath(Environment.SpecialFolder.Programs) +
                             "\\" + strCompany + "\\" + strProgramName + "\\" + strProgramName + ".appref-ms";
 
                     // Asks only when no desktop shortcut exists yet. The copy below overwrites any
