@@ -302,10 +302,9 @@ namespace Booter.Settings
                 if (Found.Length > 0)
                 {
                     // Setting already exists
-                    var i = this.SettingsTable.Rows.IndexOf(Found[0]);
                     // Every value is stored as text via ToString(). A null Value throws, and the
                     // catch returns false.
-                    this.SettingsTable.Rows[i]["SettingValue"] = Value.ToString();
+                    Found[0]["SettingValue"] = Value.ToString();
                 }
                 else
                 {
@@ -402,15 +401,13 @@ namespace Booter.Settings
                 lock (this.FileLock)
                 {
                     string strPath;
-                    bool blSaved;
 
                     strPath = this.GetSettingsDirectory();
                     // Saving needs a settings directory and a table that has been loaded or
                     // created. Otherwise it returns false.
                     if (strPath.Length > 0 && this.blTableLoaded)
                     {
-                        blSaved = this.SaveDataTable(strPath, this.FileName);
-                        return blSaved;
+                        return this.SaveDataTable(strPath, this.FileName);
                     }
                 }
 
@@ -450,15 +447,9 @@ namespace Booter.Settings
         /// <returns>path of file including file name</returns>
         private string GetSettingsPath(string strFileName)
         {
-            var SettingFile = string.Empty;
-            var strCompanyFolder = string.Empty;
-
             try
             {
-                strCompanyFolder = this.GetSettingsDirectory();
-                SettingFile = strCompanyFolder + "\\\\" + strFileName;
-
-                return SettingFile;
+                return this.GetSettingsDirectory() + "\\\\" + strFileName;
             }
             catch (Exception)
             {
