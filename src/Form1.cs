@@ -177,7 +177,7 @@ namespace Booter
         /// </summary>
         private void Comms_ResponseAvailable(string Response)
         {
-            BeginInvoke(new Action(() => txtResponse.AppendText(Response.TrimEnd('\r').Replace(DEFS.NewLineChar, Environment.NewLine) + Environment.NewLine)));
+            BeginInvoke(new Action(() => txtResponse.AppendText(Response.TrimEnd(DEFS.NewLineChar[0]).Replace(DEFS.NewLineChar, Environment.NewLine) + Environment.NewLine)));
         }
 
         private void Comms_ConnectionStateChanged(int intIndex)

@@ -82,7 +82,7 @@ namespace Booter.Comms
                 // Clear any data in cache
                 ClearBuffers();
 
-                // FireDataTimeout an event when it times out
+                // Fire an event when it times out
                 InitialiseDataReceivedTimer();
              
             }
